@@ -8,9 +8,9 @@ using UnityEngine.UI;
 public class PlayerCustomization : MonoBehaviour {
 
 
-	private SkinnedMeshRenderer saddleRenderer;
-	private SkinnedMeshRenderer hairRenderer;
-	private SkinnedMeshRenderer bodyRenderer;
+	[SerializeField] private SkinnedMeshRenderer saddleRenderer;
+	[SerializeField] private SkinnedMeshRenderer hairRenderer;
+	[SerializeField] private SkinnedMeshRenderer bodyRenderer;
 	public Material[] hairs;
 	public Material[] body;
 	public Material[] saddle;
@@ -77,6 +77,7 @@ public class PlayerCustomization : MonoBehaviour {
 		hairCounter = Variables.hairNumber;
 		saddleCounter = Variables.saddleNumber;
 		bodyCounter = Variables.bodyNumber;
+		riderCounter = Variables.riderNumber;
 
 		AttributeSelection(hairs,hairCounter,hairRenderer);
 		Selection (hairSelectionSprite,hairCounter);
@@ -185,6 +186,13 @@ public class PlayerCustomization : MonoBehaviour {
 		Constants.PlayerIndex = 0;
 		this.riderCounter++;
 
+		if(riderCounter >= UserPrefs.riderUnlock.Length){
+			riderCounter = 0;
+		}
+		if(UserPrefs.riderUnlock[riderCounter] == 1){
+			Variables.lastRiderUnlocked = riderCounter;
+			Variables.riderNumber = riderCounter;
+		}
 		BuyingSystem(UserPrefs.riderUnlock,riderCounter,3);
 		Selection (riderSelectionSprite,riderCounter);
 		SwitchRiderAnimation(true);
