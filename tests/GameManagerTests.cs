@@ -85,9 +85,18 @@ public class GameManagerTests : GameTest
 		Game.PurchaseProductResult(Cash4500, true, "", "");
 		Assert.Equal(4500, PlayerPrefs.GetInt("totalCoins"));
 
+		Game.ChangeState(GameManager.GameState.VEHICLESELECTIONMENU);
+		EngineHost.Step();
+		Scene.Menu<PlayerChoiceHandler>().IncrementIndex();
+		PlayerBuyController buy = Scene.Menu<PlayerBuyController>();
+		Assert.True(buy.buyPanel.activeSelf);
 		Game.PurchaseProductResult(UnlockAll, true, "", "");
 		Assert.All(UserPrefs.playerUnlockArray, Assert.True);
 		Assert.Equal(1, PlayerPrefs.GetInt("Player3"));
+		// The player choice menu that is up shows the unlock and the coins.
+		Assert.False(buy.buyPanel.activeSelf);
+		Assert.False(buy.playerButtons[1].transform.GetChild(0).gameObject.activeSelf);
+		Assert.Equal("4500", buy.totalCoins.text);
 	}
 
 	[Fact]

@@ -20,13 +20,7 @@ public abstract class GameTest
 		EngineHost.Clear();
 		foreach (var (field, value) in firstValues)
 			field.SetValue(null, Copy(value));
-		new GameObject("GameManager").AddComponent<GameManager>();
-		SoundManager sound = new GameObject("SoundManager").AddComponent<SoundManager>();
-		sound.musicSource = sound.gameObject.AddComponent<AudioSource>();
-		sound.effectSource = sound.gameObject.AddComponent<AudioSource>();
-		sound.clips = Array.ConvertAll(Enum.GetNames(typeof(GameManager.SoundState)), n => new AudioClip { name = n });
-		foreach (string menu in new[] { "GAMEPLAY", "RATEUS", "VEHICLESELECTIONMENU" })
-			EngineHost.Register("uGUIMenus/" + menu, EngineHost.Prefab(menu));
+		Scene.Load();
 		EngineHost.Step();
 	}
 

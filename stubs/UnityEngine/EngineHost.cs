@@ -27,10 +27,13 @@ namespace UnityEngine
 			Resources.assets[resourcePath] = asset;
 		}
 
-		// Sets a field as scene loading does, [SerializeField] private ones included.
+		// Sets a field as scene loading does: a public one or one marked [SerializeField].
 		public static void SetField(Object target, string field, object value)
 		{
-			target.GetType().GetField(field, Members).SetValue(target, value);
+			FieldInfo f = target.GetType().GetField(field, Members);
+			if (!f.IsPublic && !f.IsDefined(typeof(SerializeField)))
+				throw new ArgumentException(field + " is not serialized, so the scene can't set it");
+			f.SetValue(target, value);
 		}
 
 		// The key counts as pressed during the next frame.
