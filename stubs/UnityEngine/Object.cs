@@ -31,9 +31,7 @@ namespace UnityEngine
 			GameObject copy = EngineHost.Copy((GameObject)(Object)original, null, map);
 			foreach (Object o in map.Values.ToList())
 				EngineHost.Remap(o, map);
-			foreach (GameObject g in EngineHost.Tree(copy, true).ToList())
-				foreach (Component c in g.components.ToList())
-					EngineHost.Call(c, "Awake");
+			EngineHost.Send(copy, "Awake");
 			return (T)map[original];
 		}
 
