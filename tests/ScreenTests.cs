@@ -108,29 +108,26 @@ public class ScreenTests : GameTest
 		Game.ChangeState(GameManager.GameState.GAMEPLAY);
 		EngineHost.Step();
 		PauseResume hud = Scene.Menu<PauseResume>();
-		Image pause = hud.btn_Pause.GetComponent<Image>();
-		Image sniff = GameObject.Find("SniffBG").GetComponent<Image>();
 		Variables.currentLevelType = Variables.LevelType.BombDiffuse;
 
 		hud.pauseGame(0.5f);
 		hud.Freeze();
-		Assert.Equal(0, pause.alpha);
-		Assert.False(hud.btn_Pause.interactable);
-		Assert.Equal(0, sniff.alpha);
-		Assert.False(hud.lbl_TimerSystem.activeSelf);
-		Assert.False(hud.joyStick.gameObject.activeSelf);
-		Assert.True(Variables.isPaused);
-		Assert.Equal(0, Time.timeScale);
+		AssertHud(hud, true);
 
 		hud.UnFreeze();
 		hud.resumeGame();
-		Assert.Equal(1, pause.alpha);
-		Assert.True(hud.btn_Pause.interactable);
-		Assert.Equal(1, sniff.alpha);
-		Assert.True(hud.lbl_TimerSystem.activeSelf);
-		Assert.True(hud.joyStick.gameObject.activeSelf);
-		Assert.False(Variables.isPaused);
-		Assert.Equal(1, Time.timeScale);
+		AssertHud(hud, false);
+	}
+
+	static void AssertHud(PauseResume hud, bool paused)
+	{
+		Assert.Equal(paused ? 0 : 1, hud.btn_Pause.GetComponent<Image>().alpha);
+		Assert.Equal(!paused, hud.btn_Pause.interactable);
+		Assert.Equal(paused ? 0 : 1, GameObject.Find("SniffBG").GetComponent<Image>().alpha);
+		Assert.Equal(!paused, hud.lbl_TimerSystem.activeSelf);
+		Assert.Equal(!paused, hud.joyStick.gameObject.activeSelf);
+		Assert.Equal(paused, Variables.isPaused);
+		Assert.Equal(paused ? 0 : 1, Time.timeScale);
 	}
 
 	[Fact]
