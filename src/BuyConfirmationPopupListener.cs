@@ -11,15 +11,21 @@ public class BuyConfirmationPopupListener : MonoBehaviour {
 		// the popup opens.
 		customize = GameObject.FindWithTag("PlayerSelectionMenu").GetComponent<PlayerCustomization>();
 		if(UserPrefs.isSound){
-			// Music stays muted while the popup is open; both buttons unmute sound and music per
+			// Music stays muted while the popup is open; both buttons and Escape unmute sound and music per
 			// the saved settings.
 			SoundManager.Instance.muteMusicExceptEffectSource();
 		}
 	}
 
 	void Update () {
-		//Close popup on Escape
+		//Close popup on Escape, unmuting as the buttons do
 		if (Input.GetKeyDown(KeyCode.Escape)) {
+			if(UserPrefs.isSound){
+				SoundManager.Instance.UnMuteSound();
+			}
+			if(UserPrefs.isMusic){
+				SoundManager.Instance.UnMuteMusic();
+			}
 			Destroy(gameObject);
 		}
 	}

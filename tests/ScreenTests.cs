@@ -71,6 +71,7 @@ public class ScreenTests : GameTest
 		EngineHost.PressKey(KeyCode.Escape);
 		EngineHost.Step();
 		Assert.Null(Popup());
+		Assert.False(SoundManager.Instance.musicSource.mute);
 		Assert.Equal(0, UserPrefs.hairUnlock[1]);
 		Assert.Equal(1200, UserPrefs.totalCoins);
 
