@@ -324,6 +324,7 @@ public class PlayerCustomization : MonoBehaviour {
 		array[index] = 1;
 		GameObject.FindWithTag ("Referrer").GetComponent<ReferenceScript> ().InstantiateEffect ();
 		UserPrefs.totalCoins -= price;
+		UserPrefs.Save();
 		cashText.text = string.Empty+UserPrefs.totalCoins;
 		LastUnlockedItem(index,item);
 		UserPrefs.AttributesSetupSave();

@@ -54,6 +54,7 @@ public class ScreenTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("Hairs1"));
 		Assert.Equal(1, Variables.hairNumber);
 		Assert.Equal(200, UserPrefs.totalCoins);
+		Assert.Equal(200, PlayerPrefs.GetInt("totalCoins"));
 		Assert.True(shop.playButton.activeSelf);
 	}
 
