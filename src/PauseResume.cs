@@ -32,9 +32,9 @@ public class PauseResume : MonoBehaviour
     {
         //hide different HudButtons
         if (lbl_DistanceSystem)
-            HideGameObject(lbl_DistanceSystem.gameObject);
+            HideGameObject(lbl_DistanceSystem);
         if (lbl_TimerSystem)
-            HideGameObject(lbl_TimerSystem.gameObject);
+            HideGameObject(lbl_TimerSystem);
         // Buttons fade out over time but stay active and can't be clicked. The labels above and
         // the joystick are switched off at once.
         if (btn_Joystick_Transparent)
@@ -47,9 +47,9 @@ public class PauseResume : MonoBehaviour
             HideHudOnPause(btn_Attack.gameObject, time);
         //check if player is in diffuse bomb level
         if (img_SniffBG && Variables.currentLevelType.Equals(Variables.LevelType.BombDiffuse))
-            HideHudOnPause(img_SniffBG.gameObject, time);
+            HideHudOnPause(img_SniffBG, time);
         if (img_SniffFill && Variables.currentLevelType.Equals(Variables.LevelType.BombDiffuse))
-            HideHudOnPause(img_SniffFill.gameObject, time);
+            HideHudOnPause(img_SniffFill, time);
         if (joyStick)
             HideGameObject(joyStick.gameObject);
         Variables.isPaused = true;
@@ -59,9 +59,9 @@ public class PauseResume : MonoBehaviour
     {
         //show of different HudButtons
         if (lbl_DistanceSystem)
-            ShowGameObject(lbl_DistanceSystem.gameObject);
+            ShowGameObject(lbl_DistanceSystem);
         if (lbl_TimerSystem)
-            ShowGameObject(lbl_TimerSystem.gameObject);
+            ShowGameObject(lbl_TimerSystem);
         // Resume always fades back in over a fixed 0.5 seconds, whatever time pauseGame used.
         if (btn_Joystick_Transparent)
             ShowHudOnResume(btn_Joystick_Transparent.gameObject, 0.5f);
@@ -73,9 +73,9 @@ public class PauseResume : MonoBehaviour
             ShowHudOnResume(btn_Attack.gameObject, 0.5f);
         //check if player is in diffuse bomb level
         if (img_SniffBG && Variables.currentLevelType.Equals(Variables.LevelType.BombDiffuse))
-            ShowHudOnResume(img_SniffBG.gameObject, 0.5f);
+            ShowHudOnResume(img_SniffBG, 0.5f);
         if (img_SniffFill && Variables.currentLevelType.Equals(Variables.LevelType.BombDiffuse))
-            ShowHudOnResume(img_SniffFill.gameObject, 0.5f);
+            ShowHudOnResume(img_SniffFill, 0.5f);
         if (joyStick)
             ShowGameObject(joyStick.gameObject);
         Variables.isPaused = false;
