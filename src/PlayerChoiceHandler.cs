@@ -188,13 +188,13 @@ public class PlayerChoiceHandler : MonoBehaviour
 		CameraStartPoints = new Vector3[CameraStartPointParent.transform.childCount];
 		for (int i = 0; i < CameraStartPointParent.transform.childCount; i++) {
 			
-			CameraStartPoints[i]=CameraStartPointParent.transform.GetChild (i).transform.position;
+			CameraStartPoints[i]=CameraStartPointParent.transform.GetChild (i).position;
 
 		}
 		CameraEndPointParent = GameObject.Find (CameraEndPointParentName);
 		CameraEndPoints = new Vector3[CameraEndPointParent.transform.childCount];
 		for (int i = 0; i < CameraEndPointParent.transform.childCount; i++) {
-			CameraEndPoints[i]=CameraEndPointParent.transform.GetChild (i).transform.position;
+			CameraEndPoints[i]=CameraEndPointParent.transform.GetChild (i).position;
 		}
 	}
 	
