@@ -249,7 +249,7 @@ public class PlayerCustomization : MonoBehaviour {
 		}
 	}
 
-	void BuyingSystem(int[] array,int index , int DisableButtonIndex){
+	void BuyingSystem(int[] array,int index , int priceCategory){
 
 		if(array[index]==1){
 			playButton.SetActive(true);
@@ -257,7 +257,7 @@ public class PlayerCustomization : MonoBehaviour {
 		}
 		else{
 
-			PriceDecsion(DisableButtonIndex,index);
+			PriceDecsion(priceCategory,index);
 			// Shown as, for example, " 2500$".
 			unlockButtonPriceText.text = " "+price+"$";
 			playButton.SetActive(false);
@@ -360,39 +360,39 @@ public class PlayerCustomization : MonoBehaviour {
 	/// Prices by category and index; for example, saddle index 2 costs 1500. Pairs not listed,
 	/// including every index 0, leave price as it was.
 	/// </summary>
-	void PriceDecsion(int DisableButtonIndex,int index){
+	void PriceDecsion(int priceCategory,int index){
 
-		if(DisableButtonIndex == 3 && index == 1) {
+		if(priceCategory == 3 && index == 1) {
 			price = 1500;
 		}
-		else if(DisableButtonIndex == 3 && index == 2) {
+		else if(priceCategory == 3 && index == 2) {
 			price = 2500;
 		}
-		else if(DisableButtonIndex == 3 && index == 3) {
+		else if(priceCategory == 3 && index == 3) {
 			price = 2500;
 		}
-		else if(DisableButtonIndex == 3 && index == 4) {
+		else if(priceCategory == 3 && index == 4) {
 			price = 3500;
 		}
-		else if(DisableButtonIndex == 3 && index == 5) {
+		else if(priceCategory == 3 && index == 5) {
 			price = 4500;
 		}
-		else if(DisableButtonIndex == 2 && index == 1) {
+		else if(priceCategory == 2 && index == 1) {
 			price = 2500;
 		}
-		else if(DisableButtonIndex == 2 && index == 2) {
+		else if(priceCategory == 2 && index == 2) {
 			price = 4000;
 		}
-		else if(DisableButtonIndex == 1 && index == 1) {
+		else if(priceCategory == 1 && index == 1) {
 			price =  1000;
 		}
-		else if(DisableButtonIndex == 1 && index == 2) {
+		else if(priceCategory == 1 && index == 2) {
 			price = 1500;
 		}
-		else if(DisableButtonIndex == 0 && index == 1) {
+		else if(priceCategory == 0 && index == 1) {
 			price =  1000;
 		}
-		else if(DisableButtonIndex == 0 && index == 2) {
+		else if(priceCategory == 0 && index == 2) {
 			price =  1500;
 		}
 		
